@@ -1,0 +1,21 @@
+using GalreLia.ModelLayer.Articles;
+using GalreLia.Utilities;
+
+namespace GalreLia.ModelLayer
+{
+    public class MLInitialzeCmd
+    {
+        public MLInitialzeCmd()
+        {
+        }
+
+        /// <summary>
+        /// Always returns true; failures inside the pool set-up are not turned into a false result.
+        /// </summary>
+        public bool execute()
+        {
+            ObjectPool.Instance().Init();
+            return true;
+        }
+    }
+}
