@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Xml.Linq;
-using GalreLia.ModelLayer.DataManager;
-using GalreLia.ModelLayer.DataManager.Commands;
 using GalreLia.Utilities;
 using GalreLia.Properties;
 
-using RetrieveTypeResult = GalreLia.ModelLayer.Articles.Infrastructure.RetrieveTypeResult;
 
 namespace GalreLia.DataAccessLayer
 {

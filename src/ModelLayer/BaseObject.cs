@@ -1,14 +1,6 @@
 using System.ComponentModel;
 
 namespace GalreLia.ModelLayer {
-    public interface INotificationMediatorChannels {
-        bool MarkChanged( BaseObject subject );
-        bool OwnChanged( BaseObject subject );
-        bool RatingChanged( BaseObject subject );
-        //string: property name that changed
-        bool OtherChanged( BaseObject subject, string property );
-    } ;
-
     public class BaseObject : INotifyPropertyChanged, INotificationMediatorChannels {
         private static long _nextId = 0;
 

@@ -1,5 +1,3 @@
-using GalreLia.GameAccessLayer.GameCopy;
-using GalreLia.GameAccessLayer.InventoryAccess;
 using GalreLia.ModelLayer.Commands;
 using GalreLia.ModelLayer.Sims3Store;
 using GalreLia.ModelLayer.Ontology;

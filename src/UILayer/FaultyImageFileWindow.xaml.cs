@@ -6,6 +6,7 @@ namespace GalreLia.UILayer
     using System.Windows.Controls;
     using System.Windows.Input;
 
+    using GalreLia.ModelLayer;
     using GalreLia.ModelLayer.Articles;
     using GalreLia.ModelLayer.Commands;
     using GalreLia.ModelLayer.Sims3Store;

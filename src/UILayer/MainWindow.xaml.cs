@@ -111,8 +111,8 @@ namespace GalreLia.UILayer
 
         private void tbDisplayItems_Click(object sender, RoutedEventArgs e)
         {
-            // Passing null asks the view manager for the general item list.
-            ViewManagerInstance.Get.NavigateToViewFor(null);
+            // A typed null opens the ontology viewer, where the user picks a classification.
+            ViewManagerInstance.Get.NavigateToViewFor((OntologyItem)null);
         }
 
         private void miFaultyImages_Click(object sender, RoutedEventArgs e)

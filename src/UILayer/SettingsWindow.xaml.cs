@@ -45,7 +45,7 @@ namespace GalreLia.UILayer
             // placeholder of the translated error text.
             if (msg.Length == 0)
             {
-                MessageBox.Show(this, TranslationManager.Translate("SETWINTestSuccess"), TranslationManager.Translate("SETWINTestSuccessTitle"), MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                MessageBox.Show(this, TranslationManager.Translate("SETWINTestSuccess"), TranslationManager.Translate("SETWINTestSuccessTitel"), MessageBoxButton.OK, MessageBoxImage.Asterisk);
             } else
             {
                 MessageBox.Show(this, String.Format(TranslationManager.Translate("SETWINTestError"),msg), TranslationManager.Translate("SETWINTestErrorTitle"), MessageBoxButton.OK, MessageBoxImage.Warning);

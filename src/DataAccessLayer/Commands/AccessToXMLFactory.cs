@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Data.Common;
-using GalreLia.BusinessObject;
-using GalreLia.ModelLayer.StoreData;
 using System.Xml.Linq;
 
 namespace GalreLia.DataAccessLayer.Commands

@@ -5,7 +5,6 @@ using System.Xml;
 using System.Xml.Linq;
 using System.Windows;
 
-using GalreLia.ModelLayer.DataObjects;
 using GalreLia.Utilities;
 
 namespace GalreLia.DataAccessLayer.XML

@@ -3,7 +3,6 @@ using System.Text;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
-using GalreLia.GameAccessLayer.Sims3PackReader.Objects;
 
 namespace GalreLia.GameAccessLayer.Sims3PackReader
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Collections.Generic;
 
 using Microsoft.Win32;
-using GalreLia.ModelLayer.Files;
 using GalreLia.ModelLayer.Sims3Store;
 
 using GalreLia.DataAccessLayer.XML;

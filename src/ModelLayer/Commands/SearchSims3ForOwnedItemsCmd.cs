@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using GalreLia.ModelLayer;
 using GalreLia.ModelLayer.Articles;
-using GalreLia.ModelLayer.Sims3Support;
 using GalreLia.ModelLayer.Commands;
 using System.IO;
 using GalreLia.Utilities;
 using GalreLia.ModelLayer.Inventory;
 using System.Windows;
-using GalreLia.GameAccessLayer.GameCount;
 
 namespace GalreLia.ModelLayer.Commands
 {

@@ -4,7 +4,6 @@ namespace GalreLia.ModelLayer.Commands {
     using GalreLia.GameAccessLayer;
     using GalreLia.GameAccessLayer.PackageFileReader;
     using GalreLia.ModelLayer.Articles;
-    using GalreLia.ModelLayer.CreatorNames;
     using GalreLia.ModelLayer.Inventory;
     using GalreLia.ModelLayer.Ontology;
     using GalreLia.ModelLayer.Sims3Store;

@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using GalreLia.DataAccessLayer.XML;
 using GalreLia.GameAccessLayer.ReaderCommon;
-using GalreLia.ModelLayer.DataObjects;
 
 namespace GalreLia.ModelLayer.PackageFiles
 {

@@ -7,7 +7,6 @@ namespace GalreLia.UILayer.Commands {
     using GalreLia.GameAccessLayer.PackageFileReader;
     using GalreLia.ModelLayer;
     using GalreLia.ModelLayer.Articles;
-    using GalreLia.ModelLayer.CreatorNames;
     using GalreLia.ModelLayer.Inventory;
     using GalreLia.ModelLayer.Ontology;
     using GalreLia.Utilities;

@@ -9,7 +9,6 @@ namespace GalreLia.UILayer.Commands {
     using GalreLia.ModelLayer.Inventory;
     using GalreLia.ModelLayer.Ontology;
     using GalreLia.ModelLayer.Sims3Store;
-    using GalreLia.UILayer.UIModel;
     using GalreLia.Utilities;
 
     public class SelectInventoryCmd {

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 
 using GalreLia.Utilities;
 using GalreLia.ModelLayer;
-using GalreLia.ModelLayer.Groups;
 using GalreLia.UILayer.Base;
 
 namespace GalreLia.UILayer.Components

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using GalreLia.ModelLayer.Articles;
 using GalreLia.ModelLayer.Ontology;
-using GalreLia.UILayer.StorageControllers;
 using GalreLia.UILayer.Components;
 
 namespace GalreLia.UILayer.DataViewers
