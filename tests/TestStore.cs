@@ -20,10 +20,13 @@ public static class TestStore
     /// A fresh base folder with default settings. It ends in '/', so the names FileUtils joins
     /// with '\' land inside it.
     /// </summary>
-    public static string NewBase()
+    public static string NewBase(bool acceptLicence = true)
     {
         Settings.Default.Reset();
         TranslationManager.Instance.CurrentLanguage = null;
+        // The jobs run behind the licence check: the user accepts it, as in SplashWindow._15.
+        if (acceptLicence)
+            new LicenseUtil().AcceptLicense();
         string dir = Path.Combine(Path.GetTempPath(), "galrelia-tests", Guid.NewGuid().ToString("N")) + "/";
         Directory.CreateDirectory(dir);
         Settings.Default.ELLATORStoreBaseDir = dir;
