@@ -19,6 +19,7 @@ public class StoreLoadTests
         Assert.True(comp.ContainsComposite(store.Sets[0], true));
         var furniture = store.Categories.Single(c => c.Name == "Furniture");
         Assert.Equal(new[] { "Chair", "Phone" }, furniture.Articles.Select(a => a.Name).OrderBy(n => n));
+        Assert.Equal(new[] { "chair_a.package", "chair_b.package" }, TestStore.Item("Chair").PackageFilenames);
         var shirt = TestStore.Item("Shirt");
         Assert.Contains(ObjectPool.Instance().Tags.GenderAgeClothingCategoryGroup.Tags, t => t.Articles.Contains(shirt));
     }

@@ -73,7 +73,7 @@ public static class TestStore
             El("Tag", "TagId", 106, "GroupId", 21, "ByteValue", 8),
             Item(1001, "Chair", "Stuhl", 1, 25, "Sims3PackFileName", "Chair_Pack.Sims3Pack", "PackageFileName", "chair_a, chair_b.package", "ImageName", "chair.jpg"),
             Item(1002, "Phone", "Telefon", 1, 50, "Sims3PackFileName", "Phone.Sims3Pack", "ImageName", "phone.jpg"),
-            Item(1003, "Shirt", "Hemd", 2, "", "Sims3PackFileName", "Shirt.Sims3Pack", "ImageName", "shirt.jpg"),
+            Item(1003, "Shirt", "Hemd", 2, "", "Sims3PackFileName", "Shirt.Sims3Pack", "ImageName", "shirt.jpg", "Discontinued", true),
             Set(2001, "Living Set", false),
             Set(2002, "Big Compilation", true));
         foreach (var (tag, item) in new[] { (104, 1001), (105, 1002), (106, 1002), (100, 1003), (101, 1003), (102, 1003) })

@@ -62,7 +62,7 @@ namespace GalreLia.ModelLayer {
                 _descGerman = value;
 
                 //send update to original onject
-                _OriginalPropertyChanged("DescirptionGerman");
+                _OriginalPropertyChanged("DescriptionGerman");
 
                 //rest the mixed Property
                 _DerivedPropertyChanged("Description_EN_DE");
@@ -111,7 +111,7 @@ namespace GalreLia.ModelLayer {
             if ( setting != null && setting.Length > 0 ) {
                 isGerman = Properties.Settings.Default.ELLATORItemLanguage == "DE";
             } else {
-                isGerman = TranslationManager.Instance.IsCurrentLanguage( "DEU" );
+                isGerman = TranslationManager.Instance.IsCurrentLanguage( "deu" );
             }
             return isGerman;
         }

@@ -68,7 +68,9 @@ namespace GalreLia.ModelLayer
             var cmd = new StoreLoaderCmd(Store);
             cmd.execute();
 
-            StoreStatistics.UpdateStatistics();
+            // The counter groups hold the category, price and rating lists of the load, so they
+            // are rebuilt as Init does.
+            StoreStatistics.CreateStatistics(Store);
         }
 
         public void OpenAndActivateInventory(string filename)

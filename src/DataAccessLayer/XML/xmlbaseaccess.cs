@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Linq;
 
 namespace GalreLia.DataAccessLayer.XML {
@@ -35,7 +36,7 @@ namespace GalreLia.DataAccessLayer.XML {
             if( el.Element( property ) == null ) {
                 return null;
             }
-            if( !double.TryParse( el.Element( property ).Value, out valDouble ) ) {
+            if( !double.TryParse( el.Element( property ).Value, NumberStyles.Float, CultureInfo.InvariantCulture, out valDouble ) ) {
                 return null;
             }
             return valDouble;
@@ -45,7 +46,7 @@ namespace GalreLia.DataAccessLayer.XML {
             if( el.Element( property ) == null ) {
                 return null;
             }
-            if( !float.TryParse( el.Element( property ).Value, out valFloat ) ) {
+            if( !float.TryParse( el.Element( property ).Value, NumberStyles.Float, CultureInfo.InvariantCulture, out valFloat ) ) {
                 return null;
             }
             return valFloat;

@@ -166,8 +166,8 @@ namespace GalreLia.ModelLayer.Articles {
 			get {
 				string res = "";
 				foreach (var name in PackageFilenames){
-					// Joins the names with ", ", for example "a.package, b.package". Text split
-					// back on ',' keeps the leading space in each later name.
+					// Joins the names with ", ", for example "a.package, b.package"; parsing
+					// trims the space again.
 					res = (res.Length>0) ? res+", "+name: name;
 				}
 				return res;
@@ -211,8 +211,8 @@ namespace GalreLia.ModelLayer.Articles {
 			_packageIds.Clear();
 			foreach (var filename in filenames) {
 				// empty string are possible because of old data, just skip them
-				if (filename.Length > 0) {
-					AddPackageFileName (filename);
+				if (filename.Trim().Length > 0) {
+					AddPackageFileName (filename.Trim());
 				}
 			}
 		}

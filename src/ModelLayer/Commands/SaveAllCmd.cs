@@ -32,9 +32,10 @@ namespace GalreLia.ModelLayer.Commands
             XMLFacade facade = new XMLFacade();
             ConcreteSerializer serializer = new ConcreteSerializer(ObjectPool.Instance().Store);
             bool ret = facade.SaveAll(serializer);
-            // The global dirty flag is cleared even when SaveAll returns false, so a failed save
-            // no longer looks unsaved.
-            BaseObject.SomethingIsDirty = false;
+            // The global dirty flag is cleared only after a successful save, so a failed save
+            // still looks unsaved.
+            if (ret)
+                BaseObject.SomethingIsDirty = false;
             return ret;
         }
     }

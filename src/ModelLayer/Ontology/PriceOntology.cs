@@ -45,26 +45,22 @@ namespace GalreLia.ModelLayer.Ontology
         {
             foreach (ItemArticle a in fromList)
             {
-                // If either bound is null, the band adds nothing. An article with no price is
-                // never added, because the else branch is only reached when both bounds already
-                // have values.
-                if (_fromPrice.HasValue && _toPrice.HasValue)
+                // A band with both bounds takes the priced articles inside it; the band without
+                // bounds takes the articles with no price.
+                if (a.Price.HasValue && _fromPrice.HasValue && _toPrice.HasValue)
                 {
-                    if (a.Price.HasValue && _fromPrice.HasValue && _toPrice.HasValue)
+                    // For example, with bounds 10 and 20, an article priced 10 is skipped and
+                    // one priced 20 is added.
+                    if (a.Price > _fromPrice && a.Price <= _toPrice)
                     {
-                        // For example, with bounds 10 and 20, an article priced 10 is skipped and
-                        // one priced 20 is added.
-                        if (a.Price > _fromPrice && a.Price <= _toPrice)
-                        {
-                            AddArticle(a);
-                        }
+                        AddArticle(a);
                     }
-                    else
+                }
+                else
+                {
+                    if (!a.Price.HasValue && !_fromPrice.HasValue && !_toPrice.HasValue)
                     {
-                        if (!a.Price.HasValue && !_fromPrice.HasValue && !_toPrice.HasValue)
-                        {
-                            AddArticle(a);
-                        }
+                        AddArticle(a);
                     }
                 }
             }
