@@ -121,7 +121,7 @@ namespace GalreLia.ModelLayer.Commands {
             InspectedItem=path;
             FileInfo fi=new FileInfo(path);
             string name=fi.Name.Replace("_","");
-            name=fi.Name.Replace(" ","");
+            name=name.Replace(" ","");
             if (_s3packs.ContainsKey(name)) {
                 _s3packs.Remove(name);
             }
