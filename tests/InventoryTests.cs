@@ -28,7 +28,9 @@ public class InventoryTests
         chair.Inventory.Note = "by the window";
         chair.Inventory.GiftedBy = "Anna";
         chair.Inventory.AmountPaid = 12.5;
-        TestStore.Item("Phone").OwnArticle = true;
+        // the set's owned-of-total counter: own all its items (SetArticleAsOwnedCmd)
+        new OwnAllItemsCmd(Store.Sets[0]).execute();
+        Assert.True(TestStore.Item("Phone").OwnArticle);
 
         Assert.True(Store.CurrentInventory.Dirty);
         Assert.True(BaseObject.SomethingIsDirty);

@@ -1,0 +1,25 @@
+using System.IO;
+using GalreLia.ModelLayer;
+using GalreLia.ModelLayer.Commands;
+using GalreLia.Utilities;
+using Xunit;
+
+public class UserDataTests
+{
+    [Fact]
+    public void UserImageAndSims3PackFileAreSavedAndReadBack()
+    {
+        TestStore.LoadSmall();
+        TestStore.Item("Chair").SetImagePathUser(@"\mine\chair.png");
+        ObjectPool.Instance().Store.Sets[0].SetSims3PackFilenameUser("MySet.Sims3Pack");
+
+        Assert.True(new SaveAllCmd().execute());
+        Assert.True(File.Exists(FileUtils.GetFullUserDataPath()));
+        ObjectPool.Instance().Reinit();
+
+        Assert.Equal(@"\mine\chair.png", TestStore.Item("Chair").ImagePath);
+        Assert.True(TestStore.Item("Chair").HasUserImagePath);
+        Assert.Equal("MySet.Sims3Pack", ObjectPool.Instance().Store.Sets[0].Sims3PackFilename);
+        Assert.Contains("MySet.Sims3Pack", ObjectPool.Instance().Store.Sims3PackIndex.Keys);
+    }
+}
