@@ -52,7 +52,15 @@ namespace GalreLia.ModelLayer.Inventory
         public string GiftedBy
         {
             get { return _giftedBy; }
-            set { _giftedBy = value; _OriginalPropertyChanged( "GiftedBy" ); }
+            set { _giftedBy = value; _OriginalPropertyChanged( "GiftedBy" ); _DerivedPropertyChanged( "UserPays" ); }
+        }
+
+        /// <summary>
+        /// The user pays for what nobody gifted.
+        /// </summary>
+        public bool UserPays
+        {
+            get { return string.IsNullOrEmpty( _giftedBy ); }
         }
 
         public System.Nullable<double> AmountPaid
@@ -65,5 +73,13 @@ namespace GalreLia.ModelLayer.Inventory
         /// Plain auto-property: setting it raises no notification.
         /// </summary>
         public BaseObject InventoryFor { get; set; }
+
+        /// <summary>
+        /// Only items are owned one by one; sets and compilations are owned through their items.
+        /// </summary>
+        public bool CanBeOwned
+        {
+            get { return InventoryFor is GalreLia.ModelLayer.Articles.ItemArticle; }
+        }
     }
 }

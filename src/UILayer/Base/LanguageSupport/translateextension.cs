@@ -5,6 +5,11 @@ using System.Windows.Markup;
 namespace GalreLia.UILayer.Base.LanguageSupport {
     public class TranslateExtension : MarkupExtension {
         private string _key;
+        /// <summary>
+        /// For the {lng:Translate Key=...} form, which sets Key after construction.
+        /// </summary>
+        public TranslateExtension() {
+        }
         public TranslateExtension( string key ) {
             _key = key;
         }
