@@ -92,6 +92,8 @@ namespace GalreLia.ModelLayer.Commands {
             // Skipped when a stop is requested during the scan, but not when one happens in
             // _ProcessRemainingItems.
             _WriteToFile();
+            // A new list, so a view bound to the plain list reads it again.
+            NotFoundItems=new List<S3PNotFoundItem>(NotFoundItems);
             CallbackStateAsync("NotFoundItems");
         }
 

@@ -20,8 +20,10 @@ namespace GalreLia.UILayer.SettingsViewers {
     /// </summary>
     public void Update() {
       LicenseUtil l = new LicenseUtil();
-      // Accepted takes the value of NeedToShowIt as it stands.
-      Accepted = l.NeedToShowIt;
+      // The box starts checked only if this version's licence is already accepted. cbAccept is
+      // bound TwoWay to Accepted, so the user's choice is written back to Accepted; setting
+      // IsChecked here keeps that binding and shows the new state, as Accepted raises no change.
+      Accepted = !l.NeedToShowIt;
       cbAccept.IsChecked = Accepted;
       tbLicense.Text = l.LicenseText;
     }
