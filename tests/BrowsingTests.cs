@@ -30,8 +30,7 @@ public class BrowsingTests
         statistics.UpdateStatistics();
         Assert.Equal(new[] { "Phone" }, Names(statistics.NotOwnedList));
 
-        var special = statistics.Groups.Single(g => g.Name == TranslationManager.Translate("STATSpecItemCategory"));
-        Assert.Equal(1, special.Counters.Single(c => c.Name == TranslationManager.Translate("STATDiscontinuedCounter")).NofItems);
+        Assert.Equal(1, TestStore.Counter("STATSpecItemCategory", TranslationManager.Translate("STATDiscontinuedCounter")).NofItems);
         Assert.Contains(statistics.MainGroups, g => g.Name == TranslationManager.Translate("STATRatingCagegory"));
     }
 

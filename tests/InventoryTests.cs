@@ -12,12 +12,6 @@ public class InventoryTests
 {
     static GalreLia.ModelLayer.Sims3Store.Store Store => ObjectPool.Instance().Store;
 
-    static long Count(string group, string counter)
-    {
-        return ObjectPool.Instance().StoreStatistics.Groups.First(g => g.Name == TranslationManager.Translate(group))
-            .Counters.Single(c => c.Name == counter).NofItems;
-    }
-
     [Fact]
     public void OwnRateAndAnnotateAreSavedAndReadBack()
     {
@@ -134,10 +128,9 @@ public class InventoryTests
         Store.PreparedCurrentInventoryPersistentId = first.PersistentId;
         ObjectPool.Instance().Reinit();
 
-        var all = ObjectPool.Instance().StoreStatistics.Groups.First(g => g.Name == TranslationManager.Translate("STATAllCategory")).Counters[0];
-        Assert.Equal(1, all.NofOwned);
-        Assert.Equal(2, Count("STATCategoryCategory", "Furniture"));
-        var furniture = ObjectPool.Instance().StoreStatistics.Groups.First(g => g.Name == TranslationManager.Translate("STATCategoryCategory")).Counters.Single(c => c.Name == "Furniture");
+        Assert.Equal(1, TestStore.Counter("STATAllCategory", TranslationManager.Translate("STATAllItemsCounter")).NofOwned);
+        var furniture = TestStore.Counter("STATCategoryCategory", "Furniture");
+        Assert.Equal(2, furniture.NofItems);
         Assert.Equal(1, furniture.NofOwned);
     }
 
@@ -145,7 +138,7 @@ public class InventoryTests
     public void ReloadShowsTheChangedStoreFile()
     {
         string dir = TestStore.LoadSmall();
-        Assert.Equal(2, Count("STATCategoryCategory", "Furniture"));
+        Assert.Equal(2, TestStore.Counter("STATCategoryCategory", "Furniture").NofItems);
         var store = TestStore.Small();
         store.Add(TestStore.Item(1004, "Lamp", "Lampe", 1, 75));
         TestStore.WriteXml(dir, store);
@@ -153,7 +146,7 @@ public class InventoryTests
         ObjectPool.Instance().Reinit();
 
         Assert.Equal(4, Store.Items.Count);
-        Assert.Equal(3, Count("STATCategoryCategory", "Furniture"));
-        Assert.Equal(1, Count("STATPriceCategory", "75 simpoints"));
+        Assert.Equal(3, TestStore.Counter("STATCategoryCategory", "Furniture").NofItems);
+        Assert.Equal(1, TestStore.Counter("STATPriceCategory", "75 simpoints").NofItems);
     }
 }

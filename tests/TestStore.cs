@@ -108,6 +108,13 @@ public static class TestStore
         return dir;
     }
 
+    /// <summary>The home view's counter of that name in the group named by a resource key.</summary>
+    public static GalreLia.ModelLayer.Statistics.StoreCounter Counter(string groupKey, string name)
+    {
+        return ObjectPool.Instance().StoreStatistics.Groups.First(g => g.Name == TranslationManager.Translate(groupKey))
+            .Counters.Single(c => c.Name == name);
+    }
+
     public static ItemArticle Item(string name)
     {
         return ObjectPool.Instance().Store.Items.Single(i => i.Name == name);
