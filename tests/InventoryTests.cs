@@ -135,6 +135,21 @@ public class InventoryTests
     }
 
     [Fact]
+    public void RefreshedStatisticsTellTheHomeViewOfANewlyOwnedItem()
+    {
+        TestStore.LoadSmall();
+        var furniture = TestStore.Counter("STATCategoryCategory", "Furniture");
+        var changed = new System.Collections.Generic.List<string>();
+        furniture.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+        TestStore.Item("Chair").OwnArticle = true;
+
+        ObjectPool.Instance().StoreStatistics.UpdateStatistics();
+
+        Assert.Equal(1, furniture.NofOwned);
+        Assert.Contains("NofOwned", changed);
+    }
+
+    [Fact]
     public void ReloadShowsTheChangedStoreFile()
     {
         string dir = TestStore.LoadSmall();

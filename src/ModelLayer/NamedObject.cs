@@ -103,6 +103,10 @@ namespace GalreLia.ModelLayer {
             }
         }
 
+        public override string ToString() {
+            return Name_EN_DE;
+        }
+
         private bool _IsGerman() {
             bool isGerman = false;
             // An explicit item language setting wins over the UI language; only when it is empty

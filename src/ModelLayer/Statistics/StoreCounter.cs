@@ -25,7 +25,16 @@ namespace GalreLia.ModelLayer.Statistics
 
         public CountingCondition Filter { get; set; }
 
-        public long NofItems { get; private set; }
+        long _nofItems;
+        public long NofItems
+        {
+            get { return _nofItems; }
+            private set
+            {
+                _nofItems = value;
+                _PropertyChanged("NofItems");
+            }
+        }
         long _percentageOfItems;
         public long PercentageOfItems 
         {
@@ -42,7 +51,16 @@ namespace GalreLia.ModelLayer.Statistics
         public long SumRatings { get; private set; }
         public double AvgRating { get; private set; }
 
-        public long NofOwned { get; private set; }
+        long _nofOwned;
+        public long NofOwned
+        {
+            get { return _nofOwned; }
+            private set
+            {
+                _nofOwned = value;
+                _PropertyChanged("NofOwned");
+            }
+        }
         public long PercentageOwned { get; private set; }
 
         public long TotalNofItems { get; private set; }
