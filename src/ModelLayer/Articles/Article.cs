@@ -209,10 +209,11 @@ namespace GalreLia.ModelLayer.Articles {
 			// empty.
 			_packageFilenames.Clear();
 			_packageIds.Clear();
-			foreach (var filename in filenames) {
+			foreach (var entry in filenames) {
+				var filename = entry.Trim();
 				// empty string are possible because of old data, just skip them
-				if (filename.Trim().Length > 0) {
-					AddPackageFileName (filename.Trim());
+				if (filename.Length > 0) {
+					AddPackageFileName (filename);
 				}
 			}
 		}
