@@ -23,8 +23,9 @@ public class PackageTests
         return o.ToArray();
     }
 
-    /// <summary>A DBPF 2.0 file holding the given resources (type, instance, raw data, stored data).</summary>
-    public static void WritePackage(string file, params (uint type, ulong instance, byte[] data, byte[] stored)[] resources)
+    /// <summary>A DBPF 2.0 file holding the given resources (type, instance, raw data, stored data).
+    /// Index type 8 keeps the low instance word of the first resource once, in the index header.</summary>
+    public static void WritePackage(string file, uint indexType, params (uint type, ulong instance, byte[] data, byte[] stored)[] resources)
     {
         using var w = new BinaryWriter(File.Create(file));
         w.Write(Encoding.ASCII.GetBytes("DBPF"));
@@ -45,11 +46,13 @@ public class PackageTests
             w.Write(r.stored);
         }
         long index = w.BaseStream.Position;
-        w.Write(0u);
+        w.Write(indexType);
+        if (indexType == 8) w.Write((uint)resources[0].instance);
         for (int i = 0; i < resources.Length; i++)
         {
             var r = resources[i];
-            w.Write(r.type); w.Write(0u); w.Write((uint)(r.instance >> 32)); w.Write((uint)r.instance);
+            w.Write(r.type); w.Write(0u); w.Write((uint)(r.instance >> 32));
+            if (indexType != 8) w.Write((uint)r.instance);
             w.Write((uint)offsets[i]); w.Write((uint)r.stored.Length | 0x80000000u); w.Write((uint)r.data.Length);
             w.Write(r.data.Length == r.stored.Length ? (ushort)0 : (ushort)0xFFFF); w.Write((ushort)1);
         }
@@ -71,19 +74,25 @@ public class PackageTests
         w.Write(Encoding.ASCII.GetBytes("STBL")); w.Write((byte)2); w.Write((ushort)0); w.Write(1u); w.Write((ushort)0); w.Write(10u);
         w.Write(0x1234UL); w.Write(5); w.Write(Encoding.Unicode.GetBytes("Stuhl"));
         string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".package");
-        WritePackage(file, (0x220557DA, 0x0800000000000001UL, stbl.ToArray(), stbl.ToArray()),
-            Manifest("<manifest version=\"3\" packagetype=\"object\"><packageid>0x0abc</packageid><packagetitle>Chair of the garden, a chair that stands in the garden</packagetitle>"
-                + "<localizednames><localizedname language=\"de-DE\">Gartenstuhl</localizedname></localizednames></manifest>"));
+        foreach (uint indexType in new uint[] { 0, 8 })
+        {
+            WritePackage(file, indexType, (0x220557DA, 0x0800000000000001UL, stbl.ToArray(), stbl.ToArray()),
+                Manifest("<manifest version=\"3\" packagetype=\"object\"><packageid>0x0abc</packageid><packagetitle>Chair of the garden, a chair that stands in the garden</packagetitle>"
+                    + "<localizednames><localizedname language=\"de-DE\">Gartenstuhl</localizedname></localizednames></manifest>"));
 
-        var package = Package.Open(file);
+            var package = Package.Open(file);
+            // the file is closed again: nothing else holds it
+            File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
 
-        var table = Assert.Single(package.DecodedResources.OfType<STBLResource>());
-        Assert.Equal("Stuhl", table.Items[0x1234]);
-        Assert.Equal("de-DE", table.Language);
-        var manifest = Assert.Single(package.DecodedResources.OfType<XMLResource>()).PackageManifest;
-        Assert.Equal("0x0abc", manifest.PackageId);
-        Assert.Equal("Chair of the garden, a chair that stands in the garden", manifest.PackageTitle);
-        Assert.Equal("Gartenstuhl", manifest.LocalizedName.Single().LocalizedName);
+            Assert.Equal(0x0800000000000001UL, package.Resources[0].IndexEntry.Instance);
+            var table = Assert.Single(package.DecodedResources.OfType<STBLResource>());
+            Assert.Equal("Stuhl", table.Items[0x1234]);
+            Assert.Equal("de-DE", table.Language);
+            var manifest = Assert.Single(package.DecodedResources.OfType<XMLResource>()).PackageManifest;
+            Assert.Equal("0x0abc", manifest.PackageId);
+            Assert.Equal("Chair of the garden, a chair that stands in the garden", manifest.PackageTitle);
+            Assert.Equal("Gartenstuhl", manifest.LocalizedName.Single().LocalizedName);
+        }
     }
 
     [Fact]

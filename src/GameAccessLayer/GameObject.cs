@@ -275,9 +275,9 @@ namespace GalreLia.GameAccessLayer
 			{
 				// Price is stored as a float, we are converting it to an int
 				float _price;
-				// Parsed with the current culture; the cast truncates toward zero, so "12.9"
-				// becomes 12.
-				bool _success = float.TryParse(MetaTags.Price, out _price);
+				// The manifest writes a decimal dot on every system; the cast truncates toward zero,
+				// so "12.9" becomes 12.
+				bool _success = float.TryParse(MetaTags.Price, NumberStyles.Float, CultureInfo.InvariantCulture, out _price);
 				if (_success)
 					PriceInGame = (int)_price;
 			}

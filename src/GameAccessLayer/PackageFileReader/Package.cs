@@ -53,8 +53,9 @@ namespace GalreLia.GameAccessLayer.PackageFileReader {
 
     public static Package Open(string packageFile) {
       Package package = new Package();
-      FileStream stream = new FileStream(packageFile, FileMode.Open, FileAccess.Read);
-      package._Load(stream);
+      using (FileStream stream = new FileStream(packageFile, FileMode.Open, FileAccess.Read)) {
+        package._Load(stream);
+      }
       return package;
     }
 

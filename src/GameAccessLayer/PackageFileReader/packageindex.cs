@@ -38,12 +38,12 @@ namespace GalreLia.GameAccessLayer.PackageFileReader {
             uint indextype = r.ReadUInt32();
             int headerfields = _GetNumberOfHeaderFields( indextype );
             int[] header = new int[headerfields];
-            int[] entry = new int[NOF_FIELDS];
+            int[] entry = new int[NOF_FIELDS - headerfields];
 
             for( int i = 0 ; i < header.Length ; i++ ) {
                 header[i] = r.ReadInt32();
             }
-            // Every entry reads a full eight fields, whatever the header count.
+            // Every entry reads only the fields that the header does not hold.
             for( int i = 0 ; i < count ; i++ ) {
                 for( int j = 0 ; j < entry.Length ; j++ ) {
                     entry[j] = r.ReadInt32();
@@ -66,9 +66,7 @@ namespace GalreLia.GameAccessLayer.PackageFileReader {
                 writer.Write( ((indextype & 1) != 0) ? header[headerPos++] : entry[entryPos++] );
                 writer.Write( ((indextype & 2) != 0) ? header[headerPos++] : entry[entryPos++] );
                 writer.Write( ((indextype & 4) != 0) ? header[headerPos++] : entry[entryPos++] );
-                for( ; headerPos < header.Length - 1 ; headerPos++ ) { // don't put the attribute field!
-                    writer.Write( header[headerPos] );
-                }
+                writer.Write( ((indextype & 8) != 0) ? header[headerPos++] : entry[entryPos++] );
                 for( ; entryPos < entry.Length ; entryPos++ ) {
                     writer.Write( entry[entryPos] );
                 }

@@ -15,22 +15,24 @@ namespace GalreLia.GameAccessLayer.Sims3PackReader
 
         /// <summary>
         /// Reads a Sims3Pack file: a length-prefixed leading block, a length-prefixed XML manifest,
-        /// then the embedded files. The stream is left open if an exception is thrown.
+        /// then the embedded files. The stream is closed also when an exception is thrown.
         /// </summary>
         public Sims3Pack ReadPackageFile(string file)
         {
-            FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read);
-            BinaryReader br = new BinaryReader(fs);
+            using (FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read))
+            {
+                BinaryReader br = new BinaryReader(fs);
 
-            string xml = _ExtractXML(br);
+                string xml = _ExtractXML(br);
 
-            Sims3Pack pack = _ParseXML(xml);
-            pack.Xml = xml;
+                Sims3Pack pack = _ParseXML(xml);
+                pack.Xml = xml;
 
-            _ReadSubPackages(pack, fs, br);
+                _ReadSubPackages(pack, fs, br);
 
-            br.Close();
-            return pack;
+                br.Close();
+                return pack;
+            }
         }
 
         private string _ExtractXML(BinaryReader br)
