@@ -84,7 +84,7 @@ namespace GalreLia.ModelLayer.Statistics
             SumRatings = 0;
             AvgRating = 0;
             NofOwned = 0;
-            PercentageOwned = 0;
+            PercentageOwned = 100;
             SumOwnedPrice = null;
             SumNotOwnedPrice = null;
             SumPrice = null;

@@ -53,6 +53,7 @@ namespace GalreLia.ModelLayer.Statistics {
             }
         }
         public void ResetCounters(long totalNofItems) {
+            TotalNofItems = totalNofItems;
             foreach(StoreCounter sc in Counters) {
                 sc.Reset(totalNofItems);
             }
