@@ -44,6 +44,7 @@ namespace GalreLia.UILayer.Commands
                                 TranslationManager.Translate("CXMLErrorTitle"),
                                 MessageBoxButton.OK,
                                 MessageBoxImage.Error);
+                return;
             }
             else
             {
@@ -53,8 +54,7 @@ namespace GalreLia.UILayer.Commands
                                 MessageBoxImage.Information);
             }
 
-            // Explorer opens on the result folder even after a failed migration, when ResultFile
-            // may not be set.
+            // Explorer opens on the folder of the result file.
             ProcessStartInfo start = new ProcessStartInfo();
 
             start.Arguments = "\"" + FileUtils.GetPath(cmd.ResultFile) + "\"";

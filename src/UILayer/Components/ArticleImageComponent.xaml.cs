@@ -47,17 +47,16 @@ namespace GalreLia.UILayer.Components
             _UpdateOpacity();
         }
 
-        /// <summary>
-        /// There is no null check here, unlike browsing, so RemoveUserImageCmd receives null when
-        /// the context is not an Article.
-        /// </summary>
         private void btRemoveImage_Click(object sender, RoutedEventArgs e)
         {
             Article _article = this.DataContext as Article;
 
             RemoveUserImageCmd _uc = new RemoveUserImageCmd();
 
-            _uc.execute(_article);
+            if (_article != null)
+            {
+                _uc.execute(_article);
+            }
         }
 
         private void btRemoveImage_MouseEnter(object sender, MouseEventArgs e)

@@ -26,13 +26,9 @@ namespace GalreLia.UILayer.Components
 
         private void UserControl_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {            
-            // Only composite articles carry rating counters; for any other context the previous
-            // rating data stays displayed.
+            // Only composite articles carry rating counters; any other context shows none.
             CompositeArticle ca = this.DataContext as CompositeArticle;
-            if (ca != null)
-            {
-                this.racRating.Data = ca.RatingCounters;
-            }         
+            this.racRating.Data = ca != null ? ca.RatingCounters : null;
         }
 
         #endregion

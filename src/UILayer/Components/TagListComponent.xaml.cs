@@ -32,7 +32,7 @@ namespace GalreLia.UILayer.Components
         public void InitForTags(Article cur, params TagGroupOntology[] groups)
         {
             _model.Current = cur;
-            _model.SelectedTags = cur.GetTags(groups);
+            _model.SelectedTags = cur != null ? cur.GetTags(groups) : null;
         }
 
         public void InitForGameTags(Article cur, params TagsDefinition.FieldIds[] ids)

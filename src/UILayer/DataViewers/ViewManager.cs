@@ -75,11 +75,10 @@ namespace GalreLia.UILayer.DataViewers
       _PropertyChanged("NextName");
     }
 
-    /// <summary>
-    /// Only the list is cleared; the pointer and the navigation properties keep their old values.
-    /// </summary>
     public void ResetNavigation () {
       _history.Clear ();
+      _historyPointer = -1;
+      _UpdateNavigationProperties ();
     }
 
     public void NavigateToViewFor (SetArticle set) {

@@ -21,7 +21,7 @@ namespace GalreLia.UILayer.Style
 
             _UpdateDisplay();
 
-            _UpdateValue(0);
+            _UpdateValue(Value);
         }
 
         public static readonly DependencyProperty ValueProperty = DependencyProperty.Register
