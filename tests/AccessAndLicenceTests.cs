@@ -101,7 +101,7 @@ public class AccessAndLicenceTests
     public void AccessToXmlGivesTheSameStore()
     {
         string dir = TestStore.NewBase();
-        WriteAccessStore(dir, TestStore.Small());
+        string file = WriteAccessStore(dir, TestStore.Small());
         TestStore.Load();
         string Describe() => string.Join("|", ObjectPool.Instance().Store.Items.Select(i => i.Name + ":" + string.Join(",", i.GameTags.Select(t => t.Id).OrderBy(id => id))))
             + "|" + string.Join(",", ObjectPool.Instance().Store.Sets.Select(s => s.Name + s.CountArticles))
@@ -117,5 +117,13 @@ public class AccessAndLicenceTests
 
         Assert.Equal(fromAccess, Describe());
         Assert.Contains("Chair:104", fromAccess);
+
+        // a table the load needs is missing: the migration fails instead of writing part of the store
+        var ds = new DataSet();
+        ds.ReadXml(file, XmlReadMode.ReadSchema);
+        ds.Tables.Remove("tblItemInSet");
+        ds.WriteXml(file, XmlWriteMode.WriteSchema);
+        Settings.Default.ELLATORStoreData = file;
+        Assert.False(new MigrateAccessToXMLCmd().execute());
     }
 }

@@ -96,7 +96,10 @@ public class InventoryTests
         string dir = TestStore.LoadSmall();
         string file = dir + "friend.ELLATORInventory";
         new System.Xml.Linq.XElement("Inventory", new System.Xml.Linq.XElement("Name", "Friend"),
-            TestStore.El("InventoryRecord", "Id", 7, "ItemId", 1002, "Own", true, "Rating", 3)).Save(file);
+            TestStore.El("InventoryRecord", "Id", 7, "ItemId", 1002, "Own", true, "Rating", 3),
+            // a second record for the phone does not stop the records after it
+            TestStore.El("InventoryRecord", "Id", 8, "ItemId", 1002, "Own", false),
+            TestStore.El("InventoryRecord", "Id", 9, "ItemId", 1001, "Own", true)).Save(file);
         var facade = new XMLFacade();
         Assert.False(facade.InstallNewInventory(dir + "store.xml", out long none));
 
@@ -106,6 +109,7 @@ public class InventoryTests
         Assert.Equal("Friend", Store.CurrentInventory.Name);
         Assert.True(TestStore.Item("Phone").OwnArticle);
         Assert.Equal(3, TestStore.Item("Phone").RatingOfArticle);
+        Assert.True(TestStore.Item("Chair").OwnArticle);
 
         facade.RemoveInventory(Store.CurrentInventory.PersistentId);
         ObjectPool.Instance().Reinit();

@@ -13,7 +13,14 @@ public class UserDataTests
         TestStore.Item("Chair").SetImagePathUser(@"\mine\chair.png");
         ObjectPool.Instance().Store.Sets[0].SetSims3PackFilenameUser("MySet.Sims3Pack");
 
+        // the user data file can't be written: the chair keeps its unsaved change
+        Directory.CreateDirectory(FileUtils.GetFullUserDataPath());
+        Assert.False(new SaveAllCmd().execute());
+        Assert.True(TestStore.Item("Chair").Dirty);
+        Directory.Delete(FileUtils.GetFullUserDataPath());
+
         Assert.True(new SaveAllCmd().execute());
+        Assert.False(TestStore.Item("Chair").Dirty);
         Assert.True(File.Exists(FileUtils.GetFullUserDataPath()));
         ObjectPool.Instance().Reinit();
 

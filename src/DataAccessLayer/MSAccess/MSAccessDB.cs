@@ -87,6 +87,7 @@ namespace GalreLia.DataAccessLayer.MSAccess
             }
             catch (Exception)
             {
+                throw;
             }
         }
         //---

@@ -118,9 +118,19 @@ namespace GalreLia.DataAccessLayer.XML
                 _WriteUserDataRecords(compilations, allCompilations, serializer);
 
                 // The file is written only after all three sections are built, so a failure while
-                // building leaves the old file untouched. Dirty flags of records already visited
-                // are still cleared, though.
+                // building leaves the old file untouched, and the dirty flags are cleared only
+                // once it is saved.
                 doc.Save(FileUtils.GetFullUserDataPath());
+                foreach (var objects in new[] { allItems, allSets, allCompilations })
+                {
+                    foreach (object iwual in objects)
+                    {
+                        if (serializer.HasUserData(iwual))
+                        {
+                            serializer.ClearDirty(iwual);
+                        }
+                    }
+                }
             }
             catch (Exception)
             {
@@ -155,9 +165,6 @@ namespace GalreLia.DataAccessLayer.XML
                         entry = new XElement(kvp.Key, kvp.Value);
                         baseObject.Add(entry);
                     }
-                    // The dirty flag is cleared before the document is saved, so a later save
-                    // failure leaves these objects marked clean.
-                    serializer.ClearDirty(iwual);
                 }
             }
         }

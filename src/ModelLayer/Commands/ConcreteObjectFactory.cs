@@ -238,8 +238,8 @@ namespace GalreLia.ModelLayer.Commands
 
         /// <summary>
         /// inventoryIndex is not range-checked and must come from AddInventory. Records is keyed by
-        /// article, so a second record for the same item in one inventory is rejected by the
-        /// collection.
+        /// article, so a second record for the same item in one inventory is skipped, and the
+        /// records after it still load.
         /// </summary>
         public void AddStoreItemPersonal( int inventoryIndex, long? itemPersonalId, long? itemId, bool? own, long? rating, string giftedBy, double? paidPrice, string notes )
         {
@@ -255,7 +255,7 @@ namespace GalreLia.ModelLayer.Commands
             ItemArticle article = null;
             bool foundArticle = _indexItem.TryGetValue( itemId.Value, out article );
 
-            if( foundArticle )
+            if( foundArticle && !_inventories[inventoryIndex].Records.ContainsKey( article ) )
             {
                 InventoryRecord rec = new InventoryRecord( itemPersonalId.Value );
                 rec.setAll( rating, notes, own, giftedBy, paidPrice );
