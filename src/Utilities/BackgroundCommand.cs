@@ -95,9 +95,9 @@ namespace GalreLia.Utilities
         {
             // Clearing the stop flag here means a stop requested before the command starts is
             // discarded.
-            _stopRequested = false;
             if (_executeThread != null && _executeThread.IsAlive)
                 return false;
+            _stopRequested = false;
             _executeThread = null;
 
             OnPrepare();
