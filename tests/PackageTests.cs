@@ -25,7 +25,7 @@ public class PackageTests
 
     /// <summary>A DBPF 2.0 file holding the given resources (type, instance, raw data, stored data).
     /// Index type 8 keeps the low instance word of the first resource once, in the index header.</summary>
-    public static void WritePackage(string file, uint indexType, params (uint type, ulong instance, byte[] data, byte[] stored)[] resources)
+    static void WritePackage(string file, uint indexType, params (uint type, ulong instance, byte[] data, byte[] stored)[] resources)
     {
         using var w = new BinaryWriter(File.Create(file));
         w.Write(Encoding.ASCII.GetBytes("DBPF"));
