@@ -24,7 +24,8 @@ public class PackageTests
     }
 
     /// <summary>A DBPF 2.0 file holding the given resources (type, instance, raw data, stored data).
-    /// Index type 8 keeps the low instance word of the first resource once, in the index header.</summary>
+    /// Index type 8 keeps the low instance word of the first resource once, in the index header;
+    /// a resource with no stored data is a deleted entry.</summary>
     static void WritePackage(string file, uint indexType, params (uint type, ulong instance, byte[] data, byte[] stored)[] resources)
     {
         using var w = new BinaryWriter(File.Create(file));
@@ -42,7 +43,7 @@ public class PackageTests
         var offsets = new List<long>();
         foreach (var r in resources)
         {
-            offsets.Add(w.BaseStream.Position);
+            offsets.Add(r.stored.Length > 0 ? w.BaseStream.Position : 0xFFFFFFFF);
             w.Write(r.stored);
         }
         long index = w.BaseStream.Position;
@@ -78,7 +79,8 @@ public class PackageTests
         {
             WritePackage(file, indexType, (0x220557DA, 0x0800000000000001UL, stbl.ToArray(), stbl.ToArray()),
                 Manifest("<manifest version=\"3\" packagetype=\"object\"><packageid>0x0abc</packageid><packagetitle>Chair of the garden, a chair that stands in the garden</packagetitle>"
-                    + "<localizednames><localizedname language=\"de-DE\">Gartenstuhl</localizedname></localizednames></manifest>"));
+                    + "<localizednames><localizedname language=\"de-DE\">Gartenstuhl</localizedname></localizednames></manifest>"),
+                (0x220557DA, 0x0800000000000001UL, new byte[0], new byte[0]));
 
             var package = Package.Open(file);
             // the file is closed again: nothing else holds it

@@ -95,6 +95,10 @@ namespace GalreLia.GameAccessLayer.PackageFileReader {
       NotDecodedResources = new Dictionary<uint,List<Resource>>();
       NotDecodedResourcesIndex = new List<uint>();
       foreach (var res in Resources) {
+        // A deleted entry has no data and nothing to decode.
+        if (res.Data == null) {
+          continue;
+        }
         bool isDecoded = false;
         foreach (var factory in _factories) {
           var dec = factory.Invoke(res);
