@@ -12,7 +12,7 @@ namespace GalreLia.GameAccessLayer.PackageFileReader {
         /// The first byte is a length marker. With bit 0x80 set, either the next byte (if 0x40 is
         /// also set) or the low six bits give the ASCII length, so 0x85 reads five bytes.
         /// </summary>
-        public static string ReadComplateString( BinaryReader r ) {
+        public static string ReadCompleteString( BinaryReader r ) {
             byte capacity = r.ReadByte();
             if( capacity == 0 ) {
                 return string.Empty;

@@ -211,13 +211,13 @@ namespace GalreLia.GameAccessLayer.PackageFileReader
             static public void skipMaterialBlock( BinaryReader r )
             {
                 /*byte flag =*/r.ReadByte();
-                /*string matName =*/DecodedResource.ReadComplateString( r );
-                /*string matClass =*/DecodedResource.ReadComplateString( r );
+                /*string matName =*/DecodedResource.ReadCompleteString( r );
+                /*string matClass =*/DecodedResource.ReadCompleteString( r );
 
                 uint vector_int_count = r.ReadUInt32();
                 for( int i = 0; i < vector_int_count; i++ )
                 {
-                    /*string name =*/DecodedResource.ReadComplateString( r );
+                    /*string name =*/DecodedResource.ReadCompleteString( r );
                     skipTypeCode( r );
                 }
 
@@ -251,7 +251,7 @@ namespace GalreLia.GameAccessLayer.PackageFileReader
                 switch( u_type )
                 {
                     case 1:
-                        DecodedResource.ReadComplateString( r );
+                        DecodedResource.ReadCompleteString( r );
                         break;
 
                     case 2:

@@ -25,13 +25,13 @@ namespace GalreLia.GameAccessLayer.PackageFileReader
             0x6B6D837D, 0x6B6D837E, 0x6B6D837F,
             0xD84E7FC5, 0xD84E7FC6, 0xD84E7FC7
         };
-        static bool _ISPNGResource(Resource res)
+        static bool _IsPNGResource(Resource res)
         {
             return _ResourceTypeId.Contains(res.IndexEntry.ResourceType);
         }
         public static DecodedResource Factory(Resource res)
         {
-            if (!_ISPNGResource(res))
+            if (!_IsPNGResource(res))
             {
                 return null;
             }
