@@ -19,7 +19,7 @@ namespace GalreLia.GameAccessLayer.PackageFileReader
         /// Returns null for any resource that is not OBJD, so a caller can try several factories in
         /// turn and keep the first non-null result.
         /// </summary>
-        public static new DecodedResource Factory( Resource res )
+        public static DecodedResource Factory( Resource res )
         {
             if( !_IsOBJDResource( res ) )
             {

@@ -69,7 +69,6 @@ namespace GalreLia.GameAccessLayer.PackageFileReader
                 if (pkgman != null)
                 {
                     this.PackageManifest = pkgman;
-                    this.PackageManifest.AssetVersion = this.PackageManifest.AssetVersion;
                 }
             }
             catch (Exception e)
