@@ -291,13 +291,13 @@ namespace GalreLia.GameAccessLayer
 				if (objd != null) {
 					// Every OBJD resource adds its tags; tags from several resources accumulate in
 					// the same lists.
-					_AddBitArrayTags((ulong)objd.BuildCategory, FieldIds.BuildCategories);
-					_AddBitArrayTags((ulong)objd.FunctionCategory, FieldIds.FunctionCategories);
+					_AddBitArrayTags(objd.BuildCategory, FieldIds.BuildCategories);
+					_AddBitArrayTags(objd.FunctionCategory, FieldIds.FunctionCategories);
 					_AddBitArrayTags(objd.FunctionSubCategory, FieldIds.FunctionSubCategories);
 					_AddBitArrayTags(objd.FunctionSubCategory2, FieldIds.FunctionSubCategories2);
-					_AddBitArrayTags((ulong)objd.ObjectType, FieldIds.ObjectTypes);
-					_AddBitArrayTags((ulong)objd.ObjectType2, FieldIds.ObjectTypes2);
-					_AddBitArrayTags((ulong)objd.RoomCategory, FieldIds.RoomCategories);
+					_AddBitArrayTags(objd.ObjectType, FieldIds.ObjectTypes);
+					_AddBitArrayTags(objd.ObjectType2, FieldIds.ObjectTypes2);
+					_AddBitArrayTags(objd.RoomCategory, FieldIds.RoomCategories);
 					_AddBitArrayTags(objd.RoomSubCategory, FieldIds.RoomSubCategories);
 				}
 			}
@@ -309,10 +309,10 @@ namespace GalreLia.GameAccessLayer
 			foreach (var rp in pack.DecodedResources) {
 				var casp = rp as CASPResource;
 				if (casp != null) {
-					_AddBitArrayTags((ulong)casp.DataType, FieldIds.DataTypes);
-					_AddBitArrayTags((ulong)casp.ClothingCategory, FieldIds.ClothingCategories);
-					_AddBitArrayTags((ulong)casp.ClothingType, FieldIds.ClothingTypes);
-					_AddBitArrayTags((ulong)casp.Ages, FieldIds.Ages);
+					_AddBitArrayTags(casp.DataType, FieldIds.DataTypes);
+					_AddBitArrayTags(casp.ClothingCategory, FieldIds.ClothingCategories);
+					_AddBitArrayTags(casp.ClothingType, FieldIds.ClothingTypes);
+					_AddBitArrayTags(casp.Ages, FieldIds.Ages);
 					// Gender goes through uint first so a signed value is not sign-extended into
 					// the upper 32 bits.
 					_AddBitArrayTags((ulong)(uint)casp.Gender, FieldIds.Genders);
@@ -604,7 +604,7 @@ namespace GalreLia.GameAccessLayer
 		{
 			get
 			{
-				return (_article != null) && ((Object)_article is ItemArticle) && IsAssociatedArticleNew;
+				return (_article != null) && (_article is ItemArticle) && IsAssociatedArticleNew;
 			}
 		}
 
@@ -621,7 +621,7 @@ namespace GalreLia.GameAccessLayer
 			// having no real name.
 			bool unknown = (String.IsNullOrWhiteSpace(lower) || lower == "unknown" || lower == "placeholder");
 			bool existing = !DirtyObserver.IsNew;
-			bool isDependant = (Object)_article is Dependant;
+			bool isDependant = _article is Dependant;
 			
 			// An existing article keeps dependant status only if it already is a Dependant; a new
 			// one becomes a dependant only when unnamed.

@@ -42,7 +42,7 @@ namespace GalreLia.GameAccessLayer.PackageFileReader {
             Items = new Dictionary<ulong, string>();
             // Each entry is a 64-bit key, then a character count, then that many UTF-16
             // characters.
-            for( int i = 0 ; i < (long)NofEntries ; i++ ) {
+            for( int i = 0 ; i < NofEntries ; i++ ) {
                 ulong itemid = r.ReadUInt64();
                 int charCount = r.ReadInt32();
                 // A negative count, or one larger than the remaining bytes allow, throws before
@@ -59,7 +59,7 @@ namespace GalreLia.GameAccessLayer.PackageFileReader {
             // The top byte of the instance selects the language, so instance 0x0800000000000000
             // gives 8, which is de-DE; unlisted codes give an empty language.
             byte revLanguage = (byte)((res.IndexEntry.Instance >> (8 * 7)) & 0xff);
-            Language = Languages.ContainsKey( (int)revLanguage ) ? Languages[(int)revLanguage] : "";
+            Language = Languages.ContainsKey( revLanguage ) ? Languages[revLanguage] : "";
         }
         public Dictionary<ulong, string> Items { get; private set; }
         public string Language { get; private set; }
