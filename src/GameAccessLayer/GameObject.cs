@@ -73,9 +73,7 @@ namespace GalreLia.GameAccessLayer
 			
 			PackageFilename = FileUtils.StripPath(path);
 			
-			Package _pack = null;
-			
-			_pack = Package.Open(path);
+			Package _pack = Package.Open(path);
 
 			if (_pack == null)
 				return false;

@@ -47,8 +47,7 @@ namespace GalreLia.GameAccessLayer.PackageFileReader {
         return null;
       }
       string name = GalreLia.Utilities.FileUtils.StripPath(file);
-      string res = GalreLia.Utilities.FileUtils.StripExtension(name);
-      return res;
+      return GalreLia.Utilities.FileUtils.StripExtension(name);
     }
 
     public static Package Open(string packageFile) {

@@ -45,8 +45,7 @@ namespace GalreLia.GameAccessLayer.Sims3PackReader
             Int32 xmllen = br.ReadInt32(); //4
             byte[] xmlbytes = _ReadBytes(br, xmllen);
 
-            string s = Encoding.UTF8.GetString(xmlbytes);
-            return s;
+            return Encoding.UTF8.GetString(xmlbytes);
         }
 
         private Sims3Pack _ParseXML(string xml)
