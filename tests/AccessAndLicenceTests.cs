@@ -113,7 +113,7 @@ public class AccessAndLicenceTests
         Assert.Equal(FileUtils.GetDefaultXMLStoreDataFile(), migrate.ResultFile);
         Settings.Default.ELLATORStoreData = migrate.ResultFile;
         ObjectPool._instance = null;
-        new MLInitialzeCmd().execute();
+        new MLInitializeCmd().execute();
 
         Assert.Equal(fromAccess, Describe());
         Assert.Contains("Chair:104", fromAccess);

@@ -96,7 +96,7 @@ public static class TestStore
     public static void Load()
     {
         Assert.True(new DALInitializeCmd().execute());
-        Assert.True(new MLInitialzeCmd().execute());
+        Assert.True(new MLInitializeCmd().execute());
     }
 
     /// <summary>A fresh base folder holding the small store, loaded.</summary>

@@ -291,7 +291,7 @@ namespace GalreLia.UILayer {
       }
 
       // The model and UI layers are initialized only after data access initialization succeeded.
-      GalreLia.ModelLayer.MLInitialzeCmd _cmd_ML = new GalreLia.ModelLayer.MLInitialzeCmd();
+      GalreLia.ModelLayer.MLInitializeCmd _cmd_ML = new GalreLia.ModelLayer.MLInitializeCmd();
       _cmd_ML.execute();
 
       ULInitializeCmd _cmd_UL = new ULInitializeCmd();

@@ -3,9 +3,9 @@ using GalreLia.Utilities;
 
 namespace GalreLia.ModelLayer
 {
-    public class MLInitialzeCmd
+    public class MLInitializeCmd
     {
-        public MLInitialzeCmd()
+        public MLInitializeCmd()
         {
         }
 
