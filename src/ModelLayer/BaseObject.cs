@@ -117,7 +117,7 @@ namespace GalreLia.ModelLayer {
             return true;
         }
 
-        protected virtual void OnOtherChanged( BaseObject subejct, string property ) {
+        protected virtual void OnOtherChanged( BaseObject subject, string property ) {
         }
 
         public void ClearDirty() {

@@ -149,7 +149,7 @@ namespace GalreLia.ModelLayer.Articles
         {
             get
             {
-                return Stats.GetLeafAveragRating();
+                return Stats.GetLeafAverageRating();
             }
         }
 

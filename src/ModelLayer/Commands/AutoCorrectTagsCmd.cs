@@ -15,7 +15,7 @@ namespace GalreLia.ModelLayer.Commands {
     private GameTagOntology _Hair, _Body, _Bottom, _Top, _Shoes;
     private GameTagOntology[] _Clothes;
     private GameTagOntology _Baby, _Toddler, _Kid, _YAdult, _Adult;
-    private GameTagOntology _Naked, _Everyday, _Formal, _Sleep, _Swim, _Sport, _Carreer;
+    private GameTagOntology _Naked, _Everyday, _Formal, _Sleep, _Swim, _Sport, _Career;
 
     /// <summary>
     /// Tags are read once from the shared ObjectPool definitions, which must be loaded before this
@@ -40,7 +40,7 @@ namespace GalreLia.ModelLayer.Commands {
       _Sleep = _Tags.SleepwearTag;
       _Swim = _Tags.SwimwearTag;
       _Sport = _Tags.AthleticTag;
-      _Carreer = _Tags.CareerTag;
+      _Career = _Tags.CareerTag;
     }
 
     public void execute() {
@@ -118,7 +118,7 @@ namespace GalreLia.ModelLayer.Commands {
       if (!item.GameTags.Contains(_Sport)) {
         _AppendError(item, TranslationManager.Translate("ACTCMDAthleticsNotDefinedForHair"));
       }
-      if (!item.GameTags.Contains(_Carreer)) {
+      if (!item.GameTags.Contains(_Career)) {
         _AppendError(item, TranslationManager.Translate("ACTCMDCareerNotDefinedForHair"));
       }
     }

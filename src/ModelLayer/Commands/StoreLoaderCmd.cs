@@ -83,7 +83,7 @@ namespace GalreLia.ModelLayer.Commands {
 			_store.AddCompilations(compilations.OrderBy(comp => comp.Name_EN_DE));
 			_store.AddCategories(categories.OrderBy(cat => cat.Name_EN_DE));
 			// Inventories and dependants are added in load order, without sorting.
-			_store.AddInvetories(inventories);
+			_store.AddInventories(inventories);
 			_store.AddDependants(dependants);
 
 

@@ -89,7 +89,7 @@ namespace GalreLia.ModelLayer.Sims3Store
             }
         }
 
-        public void AddInvetories(IEnumerable<Inventory.Inventory> invs)
+        public void AddInventories(IEnumerable<Inventory.Inventory> invs)
         {
             foreach (var a in invs)
             {

@@ -217,7 +217,7 @@ namespace GalreLia.ModelLayer.Statistics
             return _allStandAloneCnt.PercentageOwned;
         }
 
-        public double GetLeafAveragRating()
+        public double GetLeafAverageRating()
         {
             return _allCnt.AvgRating;
         }
