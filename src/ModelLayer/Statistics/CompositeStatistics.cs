@@ -77,8 +77,8 @@ namespace GalreLia.ModelLayer.Statistics
             }
 
             // Counts leaf items that carry a non-zero rating, and that count is passed to the
-            // rating group as its base; the variable name says the opposite of what is counted.
-            long nofUnrated = 0;
+            // rating group as its base.
+            long nofRated = 0;
             foreach (ArticleMarker am in _comp.AllItems)
             {
                 // Every entry in AllItems is expected to be an ItemArticle; any other type leaves
@@ -88,7 +88,7 @@ namespace GalreLia.ModelLayer.Statistics
                 {
                     if (a.RatingOfArticle != 0)
                     {
-                        nofUnrated++;
+                        nofRated++;
                     }
                 }
             }
@@ -96,7 +96,7 @@ namespace GalreLia.ModelLayer.Statistics
             _allCnt.Reset(_comp.AllItems.Count);
             _allStandAloneCnt.Reset(_comp.AllItems.Count);
             _allSetOnlyCnt.Reset(_comp.AllItems.Count);
-            _allRatingCntGrp.ResetCounters(nofUnrated);
+            _allRatingCntGrp.ResetCounters(nofRated);
             foreach (ArticleMarker am in _comp.AllItems)
             {
                 ItemArticle a = am.Article as ItemArticle;
