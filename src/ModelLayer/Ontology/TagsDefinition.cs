@@ -51,8 +51,8 @@ namespace GalreLia.ModelLayer.Ontology
         {
             /// <summary>
             /// Only the categories that have a named accessor are listed here. The Clothing
-            /// Category group in _CreateGameTags writes its values as literals, so each member must
-            /// keep the same number as its literal or the matching accessor returns null.
+            /// Category group in _CreateGameTags uses these members for those tags, so the tag and
+            /// the accessor stay in step.
             /// </summary>
             Naked       = 0x01,
             Everyday    = 0x02,
@@ -726,15 +726,15 @@ namespace GalreLia.ModelLayer.Ontology
                 //  Clothing vs Category
                 new GameTagGroupOntology(FieldIds.ClothingCategories,"Clothing Category", "Kleiderkategorie", new ObservableCollection<GameTagOntology>
                 {
-                    new GameTagOntology(FieldIds.ClothingCategories, (ulong)0x00000001, "Nackt", "Naked"),
-                    new GameTagOntology(FieldIds.ClothingCategories, (ulong)0x00000002, "Alltag", "Everyday"),
-                    new GameTagOntology(FieldIds.ClothingCategories, (ulong)0x00000004, "Abendbekleidung", "Formalwear"),
-                    new GameTagOntology(FieldIds.ClothingCategories, (ulong)0x00000008, "Pyjamas", "Sleepwear"),
-                    new GameTagOntology(FieldIds.ClothingCategories, (ulong)0x00000010, "Schwimmen", "Swimwear"),
-                    new GameTagOntology(FieldIds.ClothingCategories, (ulong)0x00000020, "Sport", "Athletic"),
+                    new GameTagOntology(FieldIds.ClothingCategories, (ulong)ClothingCategoryValues.Naked, "Nackt", "Naked"),
+                    new GameTagOntology(FieldIds.ClothingCategories, (ulong)ClothingCategoryValues.Everyday, "Alltag", "Everyday"),
+                    new GameTagOntology(FieldIds.ClothingCategories, (ulong)ClothingCategoryValues.Formalwear, "Abendbekleidung", "Formalwear"),
+                    new GameTagOntology(FieldIds.ClothingCategories, (ulong)ClothingCategoryValues.Sleepwear, "Pyjamas", "Sleepwear"),
+                    new GameTagOntology(FieldIds.ClothingCategories, (ulong)ClothingCategoryValues.Swimwear, "Schwimmen", "Swimwear"),
+                    new GameTagOntology(FieldIds.ClothingCategories, (ulong)ClothingCategoryValues.Athletic, "Sport", "Athletic"),
                     new GameTagOntology(FieldIds.ClothingCategories, (ulong)0x00000040, "Angesengt", "Singed"),
                     new GameTagOntology(FieldIds.ClothingCategories, (ulong)0x00000080, "Kampfkunst", "Martial arts"),
-                    new GameTagOntology(FieldIds.ClothingCategories, (ulong)0x00000100, "Beruf", "Career"),	
+                    new GameTagOntology(FieldIds.ClothingCategories, (ulong)ClothingCategoryValues.Career, "Beruf", "Career"),	
                     new GameTagOntology(FieldIds.ClothingCategories, (ulong)0x00040000, "Aussenbekleidung", "Outerwear"),
                     new GameTagOntology(FieldIds.ClothingCategories, (ulong)0x00100000, "Umstandsmode", "Maternity"),
                     new GameTagOntology(FieldIds.ClothingCategories, (ulong)0x00200000, "zufällig", "random"),
