@@ -67,7 +67,7 @@ namespace GalreLia.ModelLayer.Commands {
 			else {
 				// The Access database takes priority. The XML store files are read only when no
 				// Access database is installed.
-				xml.LoadStore((IObjectFactory)fac);
+				xml.LoadStore(fac);
 			}
 
 			//load user data from xml

@@ -55,7 +55,7 @@ namespace GalreLia.ModelLayer.Statistics
 				ItemArticle item = art as ItemArticle;
 				if (item != null)
 				{
-					return ItemCondition(art as ItemArticle);
+					return ItemCondition(item);
 				}
 			}
 			return false;
