@@ -83,8 +83,7 @@ namespace GalreLia.ModelLayer.Commands
                 long lhs = (A1.Id < A2.Id) ? A1.Id : A2.Id;
                 long rhs = (A1.Id >= A2.Id) ? A1.Id : A2.Id;
                 
-				long intkey = lhs * SHIFT + rhs;
-                return intkey;
+                return lhs * SHIFT + rhs;
             }
 		}
 		private Hashtable _matrix = new Hashtable();
