@@ -5,8 +5,8 @@ using System.Windows.Data;
 namespace GalreLia.UILayer.Base {
     [ValueConversion( typeof( bool ), typeof( int ) )]
     public class BoolToVisibilityConverter : DependencyObject, IValueConverter {
-        public static readonly DependencyProperty VisbilityConditionProperty = DependencyProperty.Register( "VisbilityCondition", typeof( int ),
-                                typeof( BoolToVisibilityConverter ), new UIPropertyMetadata( 1, new PropertyChangedCallback( _VisbilityConditionChangedCallback ) ) );
+        public static readonly DependencyProperty VisibilityConditionProperty = DependencyProperty.Register( "VisibilityCondition", typeof( int ),
+                                typeof( BoolToVisibilityConverter ), new UIPropertyMetadata( 1, new PropertyChangedCallback( _VisibilityConditionChangedCallback ) ) );
 
         /// <summary>
         /// A value that is not a bool counts as false.
@@ -18,7 +18,7 @@ namespace GalreLia.UILayer.Base {
             }
             // Condition 0 hides the element when the value is true, 1 (the default) shows it when
             // true, and any other value always shows it.
-            switch( VisbilityCondition ) {
+            switch( VisibilityCondition ) {
                 case 0:
                     return bval ? Visibility.Collapsed
                         : Visibility.Visible;
@@ -34,15 +34,15 @@ namespace GalreLia.UILayer.Base {
             return null;
         }
 
-        private static void _VisbilityConditionChangedCallback( DependencyObject obj, DependencyPropertyChangedEventArgs args ) {
+        private static void _VisibilityConditionChangedCallback( DependencyObject obj, DependencyPropertyChangedEventArgs args ) {
         }
 
-        public int VisbilityCondition {
+        public int VisibilityCondition {
             get {
-                return (int)GetValue( VisbilityConditionProperty );
+                return (int)GetValue( VisibilityConditionProperty );
             }
             set {
-                SetValue( VisbilityConditionProperty, value );
+                SetValue( VisibilityConditionProperty, value );
             }
         }
     }

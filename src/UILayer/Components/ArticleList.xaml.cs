@@ -17,7 +17,7 @@ namespace GalreLia.UILayer.Components {
     public partial class ArticleList : UserControl {
 
         /// <summary>
-        /// Property path used as the secondary sort key until SortPorperty is set.
+        /// Property path used as the secondary sort key until SortProperty is set.
         /// </summary>
         private const String DEFAULT_SORT_PROPERTY="Name_EN_DE";
 
@@ -144,7 +144,7 @@ namespace GalreLia.UILayer.Components {
             }
         }
 
-        public SortDescription SortPorperty {
+        public SortDescription SortProperty {
             get {
                 return _sortProperty;
             }

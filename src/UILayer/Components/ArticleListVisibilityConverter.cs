@@ -25,20 +25,20 @@ namespace GalreLia.UILayer.Components {
         /// Defaults to 1, VISIBLE_FOR_ITEM, so a converter declared without a condition shows
         /// controls for item articles only.
         /// </summary>
-        public static readonly DependencyProperty VisbilityConditionProperty =
+        public static readonly DependencyProperty VisibilityConditionProperty =
             DependencyProperty.Register(
-                "VisbilityCondition",
+                "VisibilityCondition",
                 typeof(int),
                 typeof(ArticleListVisibilityConverter),
-                new UIPropertyMetadata(1, _VisbilityConditionChangedCallback)
+                new UIPropertyMetadata(1, _VisibilityConditionChangedCallback)
                 );
 
-        public int VisbilityCondition {
+        public int VisibilityCondition {
             get {
-                return (int)GetValue(VisbilityConditionProperty);
+                return (int)GetValue(VisibilityConditionProperty);
             }
             set {
-                SetValue(VisbilityConditionProperty, value);
+                SetValue(VisibilityConditionProperty, value);
             }
         }
 
@@ -60,7 +60,7 @@ namespace GalreLia.UILayer.Components {
             // Markers are unwrapped so a list entry wrapping an article is judged by the article
             // it carries.
             object realInstance = (value is ArticleMarker) ? ((ArticleMarker)value).Article : value;
-            switch (this.VisbilityCondition) {
+            switch (this.VisibilityCondition) {
                 case VISIBLE_FOR_COMPOSITE:
                     return (realInstance is CompositeArticle) ? Visibility.Visible : Visibility.Collapsed;
                 case VISIBLE_FOR_ITEM:
@@ -93,7 +93,7 @@ namespace GalreLia.UILayer.Components {
         /// The condition is read on each Convert call, so a change has no effect until the binding
         /// converts again.
         /// </summary>
-        private static void _VisbilityConditionChangedCallback(DependencyObject obj, DependencyPropertyChangedEventArgs args) {
+        private static void _VisibilityConditionChangedCallback(DependencyObject obj, DependencyPropertyChangedEventArgs args) {
             // empty
         }
     }

@@ -52,7 +52,7 @@ namespace GalreLia.UILayer.Components
 				this.lvStatistics.SelectedItem = null;
 		}
 
-		private void lvStatistcsGroups_SelectionChanged(object sender, SelectionChangedEventArgs e)
+		private void lvStatisticsGroups_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
 			// deselect item if something is selected (prevent highlighting)
 			ListView lv = sender as ListView;

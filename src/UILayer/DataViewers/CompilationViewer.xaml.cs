@@ -28,14 +28,14 @@ namespace GalreLia.UILayer.DataViewers {
                     atcTitle.DataContext=_comp;
                     adcCompDetails.DataContext=_comp;
                     allParentsets.ItemSource=_comp.DirectParents;
-                    ascStatsitics.DataContext=_comp;
+                    ascStatistics.DataContext=_comp;
                 } else {
                     alItems.ItemsSource=null;
                     allParentsets.ItemSource=null;
                     aicImage.DataContext=null;
                     atcTitle.DataContext=null;
                     adcCompDetails.DataContext=null;
-                    ascStatsitics.DataContext=null;
+                    ascStatistics.DataContext=null;
                 }
             }
         }

@@ -65,9 +65,9 @@ namespace GalreLia.UILayer.DataViewers
                 return;
             // No selection falls back to sorting by name.
             if( cbSort.SelectedIndex == -1 )
-                alItems.SortPorperty = _sortProperties[ 0 ];
+                alItems.SortProperty = _sortProperties[ 0 ];
             else
-                alItems.SortPorperty = _sortProperties[ cbSort.SelectedIndex ];
+                alItems.SortProperty = _sortProperties[ cbSort.SelectedIndex ];
         }
     }
 }
