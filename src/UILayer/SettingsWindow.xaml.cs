@@ -49,23 +49,20 @@ namespace GalreLia.UILayer
             } else
             {
                 MessageBox.Show(this, String.Format(TranslationManager.Translate("SETWINTestError"),msg), TranslationManager.Translate("SETWINTestErrorTitle"), MessageBoxButton.OK, MessageBoxImage.Warning);
-        }
-
+            }
         }
 
         private void btClose_Click(object sender, RoutedEventArgs e)
         {
-            bool ok = true;
-
             // If this returns false, the window stays open and nothing is saved.
-            ok = UILayer.Commands.CommonUICommands.CheckForDirtyAndSave();
+            bool ok = UILayer.Commands.CommonUICommands.CheckForDirtyAndSave();
 
             if (ok)
             {
                 _SaveSettings();
                 OK = true;
                 Close();
-        }
+            }
         }
 
         void _SaveSettings()
