@@ -61,24 +61,24 @@ namespace GalreLia.UILayer.Commands
         public String execute(String defaultFilename)
         {
             // A new dialog is created on each call, so no state carries over between uses.
-            var SaveFileDialog = new SaveFileDialog();
-            SaveFileDialog.AddExtension = true;
-            SaveFileDialog.CheckPathExists = true;
+            var saveFileDialog = new SaveFileDialog();
+            saveFileDialog.AddExtension = true;
+            saveFileDialog.CheckPathExists = true;
             // Both the custom place and the start folder point at the application base path.
-            SaveFileDialog.CustomPlaces.Add(new Microsoft.Win32.FileDialogCustomPlace(FileUtils.GetBasePath()));
-            SaveFileDialog.DefaultExt = DefaultExtension;
+            saveFileDialog.CustomPlaces.Add(new Microsoft.Win32.FileDialogCustomPlace(FileUtils.GetBasePath()));
+            saveFileDialog.DefaultExt = DefaultExtension;
             // FilterLabel and FilterExtensions together form a single filter entry.
-            SaveFileDialog.Filter = FileUtils.GetFileDialogFilterString(FilterLabel, FilterExtensions, false);
-            SaveFileDialog.InitialDirectory = FileUtils.GetBasePath();
-            SaveFileDialog.Title = Title;
-            SaveFileDialog.ValidateNames = true;
+            saveFileDialog.Filter = FileUtils.GetFileDialogFilterString(FilterLabel, FilterExtensions, false);
+            saveFileDialog.InitialDirectory = FileUtils.GetBasePath();
+            saveFileDialog.Title = Title;
+            saveFileDialog.ValidateNames = true;
 
             // ShowDialog returns a nullable bool; a null or false result counts as cancel.
-            bool? retval = SaveFileDialog.ShowDialog(_owner);
+            bool? retval = saveFileDialog.ShowDialog(_owner);
             OK = (retval.HasValue && retval.Value);
             // On cancel the caller receives its own default name back, so it must check OK to tell
             // a real choice from a cancel.
-            return OK ? SaveFileDialog.FileName : defaultFilename;
+            return OK ? saveFileDialog.FileName : defaultFilename;
         }
     }
 }

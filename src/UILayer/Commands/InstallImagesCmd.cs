@@ -46,8 +46,7 @@ namespace GalreLia.UILayer.Commands {
 				Directory.CreateDirectory(_destinationPath);
 			}
 
-			bool retVal = DoExecute();
-			return retVal;
+			return DoExecute();
 		}
 		
 		protected override void OnPrepare() {

@@ -51,7 +51,7 @@ namespace GalreLia.UILayer.Components {
             ArticleList al=(ArticleList) obj;
             al._filter=new ArticleFilter(al.ItemsSource);
             al._filter.OwnFilter=al._ownFilter;
-            al.lvArticles.ItemsSource=(IEnumerable) al._filter.List;
+            al.lvArticles.ItemsSource=al._filter.List;
             // Sort descriptions must be reapplied after the list's source is replaced.
             al._UpdateSort();
         }

@@ -30,7 +30,7 @@ namespace GalreLia.UILayer.Components {
                 "VisibilityCondition",
                 typeof(int),
                 typeof(ArticleListVisibilityConverter),
-                new UIPropertyMetadata(1, _VisibilityConditionChangedCallback)
+                new UIPropertyMetadata(VISIBLE_FOR_ITEM, _VisibilityConditionChangedCallback)
                 );
 
         public int VisibilityCondition {

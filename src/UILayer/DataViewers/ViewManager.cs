@@ -126,7 +126,7 @@ namespace GalreLia.UILayer.DataViewers
     public void NavigateToViewFor(ObservableCollection<CompilationArticle> list) {
       CompilationsListViewer view = new CompilationsListViewer();
       view.CompilationArticleList = list;
-      view.Tag = TranslationManager.Translate("ViewManagerCompilationsLVTag"); ;
+      view.Tag = TranslationManager.Translate("ViewManagerCompilationsLVTag");
       _NavigateToView(view);
     }
 
