@@ -189,21 +189,21 @@ namespace GalreLia.DataAccessLayer.XML
                 var simpackfilename = _GetStringValue(a, "Sims3PackFileName");
                 var url = _GetURLValue(a, "URL");
                 var discontinued = _GetBoolValue(a, "Discontinued");
-                var inworldonly = _GetBoolValue(a, "NotStandAlone");
+                var notstandalone = _GetBoolValue(a, "NotStandAlone");
                 var ussiteonly = _GetBoolValue(a, "USSiteOnly");
-                var inworldstoreonly = _GetBoolValue(a, "IngameStoreOnly");
+                var ingamestoreonly = _GetBoolValue(a, "IngameStoreOnly");
                 var notrecolorable = _GetBoolValue(a, "NotRecolorable");
-                var innotshiftable = _GetBoolValue(a, "NotShiftable");
+                var notshiftable = _GetBoolValue(a, "NotShiftable");
                 var single = _GetBoolValue(a,"Single");
                 var setonly = _GetBoolValue(a,"SetOnly");
                 var reldate = _GetStringValue(a,"ReleaseDate");
                 var notes = _GetStringValue(a, "Notes");
                 var minver = _GetStringValue(a, "MinGameVersion");
-                var price2 = _GetFloatValue(a, "GamePrice");
+                var gameprice = _GetFloatValue(a, "GamePrice");
                 var created = _GetDateTimeValue(a, "CreatedDate");
                 factory.AddItem(id, title, germantitle, desc, germandesc, price, imgname, packfilename, simpackfilename, url, 
-                    discontinued, inworldonly, ussiteonly, inworldstoreonly, notrecolorable, innotshiftable, single, setonly,reldate,
-                    notes, minver, price2, created);
+                    discontinued, notstandalone, ussiteonly, ingamestoreonly, notrecolorable, notshiftable, single, setonly,reldate,
+                    notes, minver, gameprice, created);
                 var catid = _GetLongValue(a, "CategoryID");
                 // The category id may be null and is passed to the factory as is, so the factory
                 // decides what an uncategorised item means.
@@ -228,8 +228,8 @@ namespace GalreLia.DataAccessLayer.XML
                 var simpackfilename = _GetStringValue(a, "Sims3PackFileName");
                 var url = _GetURLValue(a, "URL");
                 var discontinued = _GetBoolValue(a, "Discontinued");
-                var outsideuscontinentalus = _GetBoolValue(a, "USSiteOnly");
-                var outsidestoreonly = _GetBoolValue(a, "IngameStoreOnly");
+                var ussiteonly = _GetBoolValue(a, "USSiteOnly");
+                var ingamestoreonly = _GetBoolValue(a, "IngameStoreOnly");
                 var notes = _GetStringValue(a,"Notes");
                 var isCompilation = _GetBoolValue(a, "IsCompilation");
                 var created = _GetDateTimeValue(a, "CreatedDate");
@@ -242,12 +242,12 @@ namespace GalreLia.DataAccessLayer.XML
                 if (isCompilation == false || !isCompilation.HasValue) // DIS IS C#, IT"LL be FALSE/TRUE/NULL
                 {
                     factory.AddSet(id, title, germantitle, desc, germandesc, price, imgname, packfilename, simpackfilename, url, 
-                        discontinued, outsideuscontinentalus, outsidestoreonly, notes, created);
+                        discontinued, ussiteonly, ingamestoreonly, notes, created);
                 }
                 else
                 {
                     factory.AddCompilation(id, title, germantitle, desc, germandesc, price, imgname, packfilename, simpackfilename, url,
-                        discontinued, outsideuscontinentalus, outsidestoreonly, notes, created);
+                        discontinued, ussiteonly, ingamestoreonly, notes, created);
                 }
             }
         }
