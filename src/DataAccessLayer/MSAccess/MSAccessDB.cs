@@ -321,7 +321,7 @@ namespace GalreLia.DataAccessLayer.MSAccess
 
             long? storeItemPersonalID;
             long? itemID;
-            bool? USItem;
+            bool? own;
             long? rating;
             string notes;
             string whoGifted;
@@ -351,14 +351,14 @@ namespace GalreLia.DataAccessLayer.MSAccess
                 {
                     storeItemPersonalID = _GetLongValue(row["StoreItemPersonalID"]);
                     itemID = _GetLongValue(row["ItemID"]);
-                    USItem = _GetBoolValue(row["Own"]);
+                    own = _GetBoolValue(row["Own"]);
                     // Access integers are read as int and then widened to the long that the
                     // factory expects.
                     rating = (_GetIntValue(row["Rating"]) == null) ? (long?)null : (long)_GetIntValue(row["Rating"]);
                     notes = _GetStringValue(row["Notes"]);
                     whoGifted = _GetStringValue(row["GiftedBy"]);
                     amountPaid = _GetDoubleValue(row["AmountPaid"]);
-                    factory.AddStoreItemPersonal(inventoryIx, storeItemPersonalID, itemID, USItem, rating, whoGifted, amountPaid, notes);
+                    factory.AddStoreItemPersonal(inventoryIx, storeItemPersonalID, itemID, own, rating, whoGifted, amountPaid, notes);
                 }
             }
         }
