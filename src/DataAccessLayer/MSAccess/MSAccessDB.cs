@@ -354,7 +354,7 @@ namespace GalreLia.DataAccessLayer.MSAccess
                     own = _GetBoolValue(row["Own"]);
                     // Access integers are read as int and then widened to the long that the
                     // factory expects.
-                    rating = (_GetIntValue(row["Rating"]) == null) ? (long?)null : (long)_GetIntValue(row["Rating"]);
+                    rating = _GetIntValue(row["Rating"]);
                     notes = _GetStringValue(row["Notes"]);
                     whoGifted = _GetStringValue(row["GiftedBy"]);
                     amountPaid = _GetDoubleValue(row["AmountPaid"]);
