@@ -123,11 +123,11 @@ namespace GalreLia.DataAccessLayer.XML
                 doc.Save(FileUtils.GetFullUserDataPath());
                 foreach (var objects in new[] { allItems, allSets, allCompilations })
                 {
-                    foreach (object iwual in objects)
+                    foreach (object obj in objects)
                     {
-                        if (serializer.HasUserData(iwual))
+                        if (serializer.HasUserData(obj))
                         {
-                            serializer.ClearDirty(iwual);
+                            serializer.ClearDirty(obj);
                         }
                     }
                 }
@@ -143,17 +143,17 @@ namespace GalreLia.DataAccessLayer.XML
         {
             XElement baseObject;
 
-            foreach (object iwual in objects)
+            foreach (object obj in objects)
             {
                 //only write object if there is User Data that needs to be stored.
-                if (serializer.HasUserData(iwual))
+                if (serializer.HasUserData(obj))
                 {
                     baseObject = new XElement("BaseObject");
                     container.Add(baseObject);
 
                     long id = 0;
                     Dictionary<string, string> data = null;
-                    serializer.FillUserData(iwual, out id, out data);
+                    serializer.FillUserData(obj, out id, out data);
                     XElement entry = new XElement("Id", id);
                     baseObject.Add(entry);
 
