@@ -79,7 +79,7 @@ namespace GalreLia.Utilities
         {
             // Falls back to the neutral English culture when no UI language was found in the
             // settings.
-            var ci = _curLanguage ?? (NeutralLanguage ?? null);
+            var ci = _curLanguage ?? NeutralLanguage;
             
             var value = _resourceManager.GetString(key, ci);
 
