@@ -11,7 +11,7 @@ namespace GalreLia.DataAccessLayer.Commands {
 		/// <summary>
 		/// Creates the inventory sources file if it is missing and loads the inventory sources.
 		/// </summary>
-		/// <returns>True if everythong is OK, false if error occured</returns>
+		/// <returns>True if everything is OK, false if error occured</returns>
 		public bool execute() {
 			// The default sources file must exist before LoadInventorySources reads it.
 			if(!InventorySources.ExistsInventorySourcesFile()) {

@@ -390,8 +390,7 @@ namespace GalreLia.DataAccessLayer.MSAccess
             }
             catch (Exception)
             {
-                // Errors are rethrown unchanged to the caller, so in LoadAll they end up in its
-                // empty catch.
+                // Errors are rethrown unchanged to the caller, so LoadAll passes them on as well.
                 throw;
             }
 
