@@ -4,7 +4,7 @@ using System.Windows;
 namespace GalreLia.Utilities
 {
     /// <summary>
-    /// Abstract ase class for executing a command object on a background thread.
+    /// Abstract base class for executing a command object on a background thread.
     /// </summary>
     public abstract class BackgroundCommand : Subject
     {

@@ -13,7 +13,7 @@ namespace GalreLia.Utilities
 	public class Installation
 	{
 		/// <summary>
-		/// Createss default paths if needed
+		/// Creates default paths if needed
 		/// </summary>
 		public static void CreateDefaultPathsIfNeeded() {
 			// Both folders are created when missing, so the image path test in TestImages only
