@@ -76,19 +76,12 @@ namespace GalreLia.DataAccessLayer.MSAccess
         /// </summary>
         public void LoadAll(IObjectFactory factory)
         {
-            try
-            {
-                _LoadBaseData(factory);
-                _LoadItems(factory);
-                _LoadTagToItems(factory);
-                _LoadDependants(factory);
-                _LoadSets(factory);
-                _LoadInventories(factory);
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            _LoadBaseData(factory);
+            _LoadItems(factory);
+            _LoadTagToItems(factory);
+            _LoadDependants(factory);
+            _LoadSets(factory);
+            _LoadInventories(factory);
         }
         //---
 
